@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class CH_OptMenuSlider
+	{
+		public CH_OptMenuSlider ()
+		{
+		}
+	}
+}
