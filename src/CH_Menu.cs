@@ -220,7 +220,7 @@ public class CH_Menu : A_UiBase
 
         GUI.Label(r, dzgClownHouse.s, gsText); 
 
-        // Play / Credits / Support Buttons
+        // Play / Credits / Support / Options Buttons
 
         r = new Rect(r.x + (r.width - X(300, true)) / 2, Y(500), X(300, true), Y(168));
 
@@ -266,6 +266,15 @@ public class CH_Menu : A_UiBase
             sr.sprite = sprOldFilm;
 
             page = Page.SUPPORT;
+        }
+
+        r.y += Y(150);
+
+        if (GUI.Button(r, dzgOptions.s, gsButton))
+        {
+            page = Page.OPTIONS;
+            optionsMenu.PrefsUpdate();
+            optionsMenu.enabled = true;
         }
 
         if (DrawBackButton())

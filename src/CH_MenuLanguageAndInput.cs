@@ -106,10 +106,10 @@ public class CH_MenuLanguageAndInput : A_UiBase
 
         if (GUI.Button(r, string.Empty, gsFlagTurkish))
         {
-            // The language is set before the Menu scene loads.
+            // The language is set before the input page opens.
             A_Language.SetLanguage(A_Language.Language.TURKISH);
 
-            SceneManager.LoadScene("Menu");
+            ChangePage(Page.INPUT);
         }
 
         r.x = Screen.width / 2f + gap;
@@ -118,7 +118,7 @@ public class CH_MenuLanguageAndInput : A_UiBase
         {
             A_Language.SetLanguage(A_Language.Language.ENGLISH);
 
-            SceneManager.LoadScene("Menu");
+            ChangePage(Page.INPUT);
         }
 
         if (DrawBackButton())

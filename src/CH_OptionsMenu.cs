@@ -143,8 +143,8 @@ public class CH_OptionsMenu : A_UiBase
             PlayerPrefs.SetFloat(sMouse, value);
             if (bInGame)
             {
-                mouseLook.sensitivityX = sliderValue;
-                mouseLook.sensitivityY = sliderValue;
+                mouseLook.sensitivityX = value * MAX_SLIDER_VALUE;
+                mouseLook.sensitivityY = value * MAX_SLIDER_VALUE;
             }
         }
 
@@ -162,8 +162,8 @@ public class CH_OptionsMenu : A_UiBase
         {
             value = Mathf.InverseLerp(rectSlider.x, rectSlider.xMax, Input.mousePosition.x);
             PlayerPrefs.SetFloat(sMouse, value);
-            mouseLook.sensitivityX = sliderValue;
-            mouseLook.sensitivityY = sliderValue;
+            mouseLook.sensitivityX = value * MAX_SLIDER_VALUE;
+            mouseLook.sensitivityY = value * MAX_SLIDER_VALUE;
         }
 
 
