@@ -77,13 +77,14 @@ public static class Program
                 Frames(2);
                 break;
             case "touch":
+                Frames(1);
                 GameObject g = Engine.objects.FirstOrDefault(o => o && o.activeSelf && o.name == sRest);
                 if (g == null)
                 {
                     return "no object " + sRest + "\n";
                 }
                 Engine.SendAll(g, "OnMouseDown");
-                Frames(2);
+                Frames(1);
                 break;
             case "mouse":
                 Input.axes["Mouse X"] = a;

@@ -81,7 +81,9 @@ public class GameTests
         Assert.Contains("> sound acPistolDraw", s);
         Assert.DoesNotContain("texCrosshair", s);
         Assert.Contains("texture texCrosshair", Program.Do("wait 0.6"));
-        Assert.Contains("> sound acShoot", Program.Do("key Fire1"));
+        s = Program.Do("key Fire1");
+        Assert.Contains("> sound acShoot", s);
+        Assert.DoesNotContain("ONE OF THEM", s);
         Assert.Null(Line("Clown4"));
 
         s = Play(true, 2, "touch Target1", "wait 3", "click [gsPistol]", "wait 0.6");
