@@ -252,7 +252,6 @@ public class CH_GameManager : MonoBehaviour
 
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
-        optionsMenu.PrefsUpdate();
         optionsMenu.enabled = true;
     }
 

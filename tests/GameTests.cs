@@ -110,7 +110,10 @@ public class GameTests
         Assert.Equal(sAt, Line("Player"));
         Assert.Contains("button Resume", Program.Do("click 1125 442"));
         Assert.Contains("off: NoiseAndScratches, NoiseAndScratches", Line("Player"));
+        Program.Do("click 936 265");
         Assert.DoesNotContain("Resume", Program.Do("click Resume"));
+        Program.Do("mouse 1 0");
+        Assert.Contains("rot (0.0, 15.0, 0.0)", Line("Player"));
 
         Assert.Contains("button Quit", Play(true, 1, "touch Target1", "key Escape"));
         Program.Do("touch Target2");
