@@ -100,6 +100,15 @@ public static class Program
                 Frames(1);
                 Release();
                 break;
+            case "hold":
+                Input.mousePosition = new Vector3(a, Screen.height - b, 0);
+                Input.down.Add("0");
+                Input.held.Add("0");
+                Frames(1);
+                break;
+            case "release":
+                Release();
+                break;
             case "wait":
                 Frames(Math.Max(1, (int)Math.Round(a / Engine.fStep)));
                 break;
@@ -109,7 +118,7 @@ public static class Program
                 UnityEngine.Random.InitState((int)a);
                 return "";
             default:
-                return "commands: click TEXT | click X Y | key NAME | touch NAME | mouse DX DY | drag DX DY | wait SECONDS | objects | seed N\n";
+                return "commands: click TEXT | click X Y | key NAME | touch NAME | mouse DX DY | drag DX DY | hold X Y | release | wait SECONDS | objects | seed N\n";
         }
         return Shown();
     }

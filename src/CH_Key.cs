@@ -47,6 +47,9 @@ public class CH_Key : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		GetPickedUp();
+		// Keyboard & mouse picks up only through the reach check in Update.
+		if (gm.IsGameMobile()) {
+			GetPickedUp();
+		}
 	}
 }

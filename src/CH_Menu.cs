@@ -90,7 +90,7 @@ public class CH_Menu : A_UiBase
             "Elinde bir tabanca var, kendini savunmak için kullan.");
 
         bool bMobile = false;
-        bMobile = true;
+        bMobile = PlayerPrefs.GetInt(CH_GameManager.PlayerPrefsMobileControls) == 1;
 
         if (bMobile)
         {

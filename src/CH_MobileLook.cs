@@ -32,14 +32,18 @@ public class CH_MobileLook : MonoBehaviour
         vPrevPos = Input.mousePosition;
 
         xRotation = transform.localEulerAngles.y;
-        yRotation = transform.localEulerAngles.x;
+        yRotation = -Mathf.DeltaAngle(0, transform.localEulerAngles.x);
     }
 	
 	void Update () 
     {
-        // Pausing or dying freezes the view without changing the sliding state.
+        // Pausing or dying freezes the view, but a release then still ends the slide.
         if (gm.bIsGamePaused || gm.bIsPlayerDead)
         {
+            if (Input.GetMouseButtonUp(0))
+            {
+                bIsSliding = false;
+            }
             return;
         }
 

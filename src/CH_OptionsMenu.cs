@@ -137,9 +137,10 @@ public class CH_OptionsMenu : A_UiBase
         if (GUI.RepeatButton(rectSlider, string.Empty, gsSliderBG))
         {
             // Both the mouse x and the rect edges are screen pixels from the left, and InverseLerp
-            // clamps, so a press past either end yields 0 or 1. The saved preference is this
-            // fraction, not the scaled value.
-            value = Mathf.InverseLerp(rectSlider.x, rectSlider.xMax, Input.mousePosition.x);
+            // clamps, so a press past the right end yields 1 and one at the left end the fraction
+            // for the labelled minimum of 1. The saved preference is this fraction, not the scaled
+            // value.
+            value = Mathf.Max(Mathf.InverseLerp(rectSlider.x, rectSlider.xMax, Input.mousePosition.x), 1 / MAX_SLIDER_VALUE);
             PlayerPrefs.SetFloat(sMouse, value);
             if (bInGame)
             {
@@ -160,10 +161,13 @@ public class CH_OptionsMenu : A_UiBase
 
         if (GUI.Button(rectThumb, string.Empty, gsSliderThumb))
         {
-            value = Mathf.InverseLerp(rectSlider.x, rectSlider.xMax, Input.mousePosition.x);
+            value = Mathf.Max(Mathf.InverseLerp(rectSlider.x, rectSlider.xMax, Input.mousePosition.x), 1 / MAX_SLIDER_VALUE);
             PlayerPrefs.SetFloat(sMouse, value);
-            mouseLook.sensitivityX = value * MAX_SLIDER_VALUE;
-            mouseLook.sensitivityY = value * MAX_SLIDER_VALUE;
+            if (bInGame)
+            {
+                mouseLook.sensitivityX = value * MAX_SLIDER_VALUE;
+                mouseLook.sensitivityY = value * MAX_SLIDER_VALUE;
+            }
         }
 
 

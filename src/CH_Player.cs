@@ -27,7 +27,7 @@ public class CH_Player : MonoBehaviour
     public void Die()
     {
         playerSoundManager.PlayStabSound();
-        Rigidbody rig = FindObjectOfType<Rigidbody>();
+        Rigidbody rig = GetComponent<Rigidbody>();
         rig.angularVelocity = new Vector3(0, 1, 0);
         rig.isKinematic = false;
         rig.useGravity = true;

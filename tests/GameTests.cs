@@ -1,5 +1,7 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Jobs 9 to 17. Seed 1 puts the key by Target1 and makes Clown4, ahead of Target1, evil and
 // Clown1 innocent; seed 2 makes Clown4 innocent; seed 3 makes Clown1 evil.
@@ -35,6 +37,13 @@ public class GameTests
         Program.Do("key Escape");
         Program.Do("drag 480 0");
         Assert.Contains("rot (0.0, 90.0, 0.0)", Line("PlayerTouch"));
+        Program.Do("key Escape");
+        Program.Do("hold 500 500");
+        Program.Do("key Escape");
+        Program.Do("release");
+        Program.Do("key Escape");
+        Program.Do("drag 480 0");
+        Assert.Contains("rot (0.0, 180.0, 0.0)", Line("PlayerTouch"));
     }
 
     [Fact]
@@ -65,11 +74,18 @@ public class GameTests
     [Fact]
     public void EvilClownInSightStabs()
     {
-        Play(false, 3, "touch Target1", "wait 2.5");
+        MenuTests.Run("seed 3", "click [gsFlagEnglish]", "click Keyboard & Mouse");
+        Object.DontDestroyOnLoad(new GameObject("Crate").AddComponent<Rigidbody>());
+        Program.Do("click Play");
+        Program.Do("click Play");
+        Program.Do("wait 0.1");
+        Program.Do("touch Target1");
+        Program.Do("wait 2.5");
         Assert.Contains("shown", Line("Clown1"));
         string s = Program.Do("wait 4");
         Assert.Contains("> sound acStab", s);
         Assert.Contains("texture texBlood", s);
+        Assert.True(Engine.objects.First(g => g.name == "Player").GetComponent<Rigidbody>().useGravity);
         Program.Do("mouse 10 0");
         Assert.Contains("rot (0.0, 0.0, 0.0)", Line("Player"));
     }
@@ -142,7 +158,7 @@ public class GameTests
         Assert.Contains("> scene Game", s);
         Assert.DoesNotContain("> sound music", s + Program.Do("wait 0.1"));
 
-        MenuTests.Run("click [gsFlagTurkish]", "click Klavye & Fare", "click Oyna", "click Oyna", "wait 0.1", "touch Key", "touch Exit", "wait 1");
+        MenuTests.Run("click [gsFlagTurkish]", "click Dokunmatik ekran", "click Oyna", "click Oyna", "wait 0.1", "touch Key", "touch Exit", "wait 1");
         Assert.Contains("button EVET", Program.Do("click 5 5"));
         Assert.Contains("> open https://play.google.com", Program.Do("click EVET"));
     }

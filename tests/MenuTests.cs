@@ -102,6 +102,11 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("Noise"));
         Assert.Contains("button Geri", Program.Do("click [gsTurkishOff]"));
         Assert.Contains("button Oyna", Program.Do("key Escape"));
+        Program.Do("click Ayarlar");
+        Program.Do("click 1235 265");
+        s = Program.Do("click 1240 265");
+        Assert.DoesNotContain("exception", s);
+        Assert.Contains("label 30.00", s);
     }
 
     [Fact]
