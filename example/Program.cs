@@ -92,19 +92,13 @@ public static class Program
                 Frames(2);
                 break;
             case "drag":
-                Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-                Input.down.Add("0");
-                Input.held.Add("0");
-                Frames(1);
+                Hold(Screen.width / 2f, Screen.height / 2f);
                 Input.mousePosition += new Vector3(a, b, 0);
                 Frames(1);
                 Release();
                 break;
             case "hold":
-                Input.mousePosition = new Vector3(a, Screen.height - b, 0);
-                Input.down.Add("0");
-                Input.held.Add("0");
-                Frames(1);
+                Hold(a, b);
                 break;
             case "release":
                 Release();
@@ -135,11 +129,17 @@ public static class Program
     // A press at a point counted from the top left, released on the next frame.
     static void Press(float x, float y)
     {
+        Hold(x, y);
+        Release();
+    }
+
+    // A finger put down at a point counted from the top left, for one frame.
+    static void Hold(float x, float y)
+    {
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
         Input.down.Add("0");
         Input.held.Add("0");
         Frames(1);
-        Release();
     }
 
     static void Release()
