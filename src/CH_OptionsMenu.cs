@@ -196,17 +196,17 @@ public class CH_OptionsMenu : A_UiBase
         DrawBackGround();
         
 
-        float w8 = X(135, true);
-        float w17 = X(400, true);
+        float centreGap = X(135, true);
+        float buttonW = X(400, true);
         float buttonH = Y(264);
 
-        // w8 is the gap between the centre line and the columns, and w17 is a button width.
-        float buttonX = (Screen.width / 2f) - (w17) - (w8);
+        // centreGap runs from the centre line to the button and toggle columns.
+        float buttonX = (Screen.width / 2f) - buttonW - centreGap;
     
 
-        Rect rectButton = new Rect(buttonX, Y(820), w17 / 1.3f, buttonH / 1.5f);
+        Rect rectButton = new Rect(buttonX, Y(820), buttonW / 1.3f, buttonH / 1.5f);
         Rect rectSlider = (ScaledRect(660, 235, 600, 60));
-        rectSlider.x = Screen.width / 2f - w8 * 2.4f;
+        rectSlider.x = Screen.width / 2f - centreGap * 2.4f;
         Rect sliderMin = new Rect(rectSlider);
         sliderMin.x -= X(22, false);
         sliderMin.y -= Y(19);
@@ -265,7 +265,7 @@ public class CH_OptionsMenu : A_UiBase
 
         Rect rectToggleTurkish = ScaledRect(1200, 325, 375, 225);
         Rect rectToggleEnglish = ScaledRect(1200, 550, 375, 225);
-        rectToggleTurkish.x = Screen.width / 2f + w8 * 2;
+        rectToggleTurkish.x = Screen.width / 2f + centreGap * 2;
       
         if(GUI.Button(rectToggleTurkish, string.Empty, gsForTurkish))
         {
@@ -279,7 +279,7 @@ public class CH_OptionsMenu : A_UiBase
             }
         }
 
-        rectToggleEnglish.x = Screen.width / 2f + w8 * 2;
+        rectToggleEnglish.x = Screen.width / 2f + centreGap * 2;
         if (GUI.Button(rectToggleEnglish, string.Empty, gsForEnglish))
         {
             A_Language.SetLanguage(A_Language.Language.ENGLISH);
@@ -314,7 +314,7 @@ public class CH_OptionsMenu : A_UiBase
 
 
 
-        rectToggleNoise.x = Screen.width / 2f + w8;
+        rectToggleNoise.x = Screen.width / 2f + centreGap;
       
 
         // noise1 is switched in both modes, so it has to be assigned in the menu scene too. noise2
@@ -331,7 +331,7 @@ public class CH_OptionsMenu : A_UiBase
             }
         }
 
-        rectToggleBloom.x = Screen.width / 2f + w8;
+        rectToggleBloom.x = Screen.width / 2f + centreGap;
         if (GUI.Button(rectToggleBloom, string.Empty, gsBloom))
         {
             toggleBloom = !toggleBloom;
@@ -347,7 +347,7 @@ public class CH_OptionsMenu : A_UiBase
 
         }
 
-        rectToggleContrast.x = Screen.width / 2f + w8;
+        rectToggleContrast.x = Screen.width / 2f + centreGap;
         if(GUI.Button(rectToggleContrast, string.Empty, gsContrast))
         {
             toggleContrast = !toggleContrast;
@@ -360,7 +360,7 @@ public class CH_OptionsMenu : A_UiBase
             }
         }
 
-        rectToggleObscurance.x = Screen.width / 2f + w8;
+        rectToggleObscurance.x = Screen.width / 2f + centreGap;
         if(GUI.Button(rectToggleObscurance, string.Empty, gsObscruance))
         {
             toggleObscruance = !toggleObscruance;
@@ -373,7 +373,7 @@ public class CH_OptionsMenu : A_UiBase
             }
         }
 
-        rectToggleOcclusion.x = Screen.width / 2f + w8;
+        rectToggleOcclusion.x = Screen.width / 2f + centreGap;
         if(GUI.Button(rectToggleOcclusion, string.Empty, gsOcclusion))
         {
             toggleOcclusion = !toggleOcclusion;
@@ -391,13 +391,13 @@ public class CH_OptionsMenu : A_UiBase
         {
             gsButton.fontSize = FontSize(105);
 
-            rectButton.x = Screen.width / 2f - (w8 + rectButton.width);
+            rectButton.x = Screen.width / 2f - (centreGap + rectButton.width);
             if (GUI.Button(rectButton, dzgResume.s, gsButton))
             {
                 gm.UnpauseGame();
             }
 
-            rectButton.x = Screen.width / 2f + w8;
+            rectButton.x = Screen.width / 2f + centreGap;
             if (GUI.Button(rectButton, dzgQuit.s, gsButton))
             {
                 // The game is unpaused and every CH_Music object destroyed before the switch to
@@ -415,7 +415,7 @@ public class CH_OptionsMenu : A_UiBase
         }
         else if (!bInGame)
         {
-            rectButton.x = Screen.width / 2f - (w8);
+            rectButton.x = Screen.width / 2f - centreGap;
             if (GUI.Button(rectButton, dzgBack.s, gsButton))
             {
                 SceneManager.LoadScene("Menu");

@@ -28,15 +28,15 @@ public class CH_PauseMenu : A_UiBase
 
     private void OnGUI()
     {
-        float w8 = X(135, true);
-        float w17 = X(400, true);
+        float centreGap = X(135, true);
+        float buttonW = X(400, true);
         float buttonH = Y(264);
 
-        // Resume's right edge sits w8 left of centre and Quit's left edge w8 right of it, leaving
-        // a gap of 2 × w8 between them.
-        float buttonX = (Screen.width / 2f) - (w17) - (w8);
+        // Resume's right edge sits centreGap left of centre and Quit's left edge centreGap right of
+        // it, leaving a gap of 2 × centreGap between them.
+        float buttonX = (Screen.width / 2f) - buttonW - centreGap;
 
-        Rect rectButton = new Rect(buttonX, Y(567), w17, buttonH);
+        Rect rectButton = new Rect(buttonX, Y(567), buttonW, buttonH);
 
         gsButton.fontSize = FontSize(150);
 
@@ -45,7 +45,7 @@ public class CH_PauseMenu : A_UiBase
             gm.UnpauseGame();
         }
 
-        rectButton.x = Screen.width / 2f + w8;
+        rectButton.x = Screen.width / 2f + centreGap;
         if(GUI.Button(rectButton, dzgQuit.s, gsButton))
         {
             gm.UnpauseGame();
