@@ -27,9 +27,7 @@ public class CH_IHS_Ad : MonoBehaviour
 	/// </summary>
 	public static bool WillWeBotherPlayer()
 	{
-		int bWark = PlayerPrefs.GetInt(sPlayerPrefsBotherPlayer, 1);
-
-		return bWark == 1;
+		return PlayerPrefs.GetInt(sPlayerPrefsBotherPlayer, 1) == 1;
 	}
 
 	static void DontBotherPlayerOnceAgain()
@@ -40,9 +38,7 @@ public class CH_IHS_Ad : MonoBehaviour
 
 	public void OpenIHS_Page()
 	{
-		string strLink = sAndroidLink;
-
-		Application.OpenURL(strLink);
+		Application.OpenURL(sAndroidLink);
 
 		// Either answer clears the flag, so the page is offered at most once.
 		DontBotherPlayerOnceAgain();

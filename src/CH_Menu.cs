@@ -57,8 +57,8 @@ public class CH_Menu : A_UiBase
     public A_Ad ad;
 
     /// <summary>
-    /// Reads the stored noise setting and options. Line 68 needs optionsMenu assigned, or Start
-    /// throws before the noise effect is set.
+    /// Reads the stored noise setting and options. The noise line needs optionsMenu assigned, or
+    /// Start throws before the noise effect is set.
     /// </summary>
     void Start()
     {
@@ -89,8 +89,7 @@ public class CH_Menu : A_UiBase
         dzgInstructions[3].Set("You have a pistol in your hand, use it to defend yourself.", 
             "Elinde bir tabanca var, kendini savunmak için kullan.");
 
-        bool bMobile = false;
-        bMobile = PlayerPrefs.GetInt(CH_GameManager.PlayerPrefsMobileControls) == 1;
+        bool bMobile = PlayerPrefs.GetInt(CH_GameManager.PlayerPrefsMobileControls) == 1;
 
         if (bMobile)
         {
