@@ -181,11 +181,11 @@ public class CH_OptionsMenu : A_UiBase
     public void PrefsUpdate()
     {
         sliderValue = PlayerPrefs.GetFloat(sMouse, 0.22f)*MAX_SLIDER_VALUE;
-        toggleBloom = PlayerPrefs.GetInt(sBloom, 1) == 1 ? true : false;
-        toggleNoise = PlayerPrefs.GetInt(sNoise, 1) == 1 ? true : false;
-        toggleContrast = PlayerPrefs.GetInt(sContrast, 1) == 1 ? true : false;
-        toggleObscruance = PlayerPrefs.GetInt(sObscurance, 0) == 1 ? true : false;
-        toggleOcclusion = PlayerPrefs.GetInt(sOcclusion, 1) == 1 ? true : false;
+        toggleBloom = PlayerPrefs.GetInt(sBloom, 1) == 1;
+        toggleNoise = PlayerPrefs.GetInt(sNoise, 1) == 1;
+        toggleContrast = PlayerPrefs.GetInt(sContrast, 1) == 1;
+        toggleObscruance = PlayerPrefs.GetInt(sObscurance, 0) == 1;
+        toggleOcclusion = PlayerPrefs.GetInt(sOcclusion, 1) == 1;
     }
     /// <summary>
     /// OnGUI runs for several events per frame, so every rect is rebuilt from the current screen
