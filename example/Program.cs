@@ -133,7 +133,7 @@ public static class Program
         Release();
     }
 
-    // A finger put down at a point counted from the top left, for one frame.
+    // A finger put down at a point counted from the top left; it stays down until Release.
     static void Hold(float x, float y)
     {
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
